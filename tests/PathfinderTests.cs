@@ -189,12 +189,21 @@ public class PathfinderTests : IDisposable
     public void EachModeButtonDisablesItselfAlone()
     {
         UnityEngine.UI.Button[] buttons = { scene.makeBlockerButton, scene.clearBlockerButton, scene.setStartButton, scene.setDestinationButton };
+        // Each button pressed after each other one, so every line that enables a button is seen at work
         foreach(UnityEngine.UI.Button pressed in buttons)
         {
-            scene.Press(pressed);
-            foreach(UnityEngine.UI.Button button in buttons)
+            foreach(UnityEngine.UI.Button before in buttons)
             {
-                Assert.Equal(button != pressed, button.interactable);
+                if(before == pressed)
+                {
+                    continue;
+                }
+                scene.Press(before);
+                scene.Press(pressed);
+                foreach(UnityEngine.UI.Button button in buttons)
+                {
+                    Assert.Equal(button != pressed, button.interactable);
+                }
             }
         }
     }
