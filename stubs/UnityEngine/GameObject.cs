@@ -85,11 +85,10 @@ namespace UnityEngine
             T found = GetComponent<T>();
             foreach(Transform child in transform.children)
             {
-                if(found != null)
+                if(found == null)
                 {
-                    break;
+                    found = child.gameObject.GetComponentInChildren<T>();
                 }
-                found = child.gameObject.GetComponentInChildren<T>();
             }
             return found;
         }
@@ -99,12 +98,9 @@ namespace UnityEngine
         {
             foreach(Component component in components.ToArray())
             {
-                MethodInfo method = component.GetType().GetMethod(methodName,
-                    BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-                if(component is MonoBehaviour && method != null)
-                {
-                    method.Invoke(component, null);
-                }
+                MethodInfo method = component is MonoBehaviour ? component.GetType().GetMethod(methodName,
+                    BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) : null;
+                method?.Invoke(component, null);
             }
         }
     }
