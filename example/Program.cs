@@ -10,40 +10,39 @@ string line;
 while(Application.isPlaying && (line = Console.ReadLine()) != null)
 {
     string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-    string command = words.Length > 0 ? words[0] : "";
-    float x = 0f;
-    float y = 0f;
-    if(command == "make-blocker" && words.Length == 1)
+    // Every command but click is one word
+    string command = words.Length == 1 ? words[0] : "";
+    if(command == "make-blocker")
     {
         scene.Press(scene.makeBlockerButton);
     }
-    else if(command == "clear-blocker" && words.Length == 1)
+    else if(command == "clear-blocker")
     {
         scene.Press(scene.clearBlockerButton);
     }
-    else if(command == "set-start" && words.Length == 1)
+    else if(command == "set-start")
     {
         scene.Press(scene.setStartButton);
     }
-    else if(command == "set-destination" && words.Length == 1)
+    else if(command == "set-destination")
     {
         scene.Press(scene.setDestinationButton);
     }
-    else if(command == "step" && words.Length == 1)
+    else if(command == "step")
     {
         scene.Step();
     }
-    else if(command == "reset" && words.Length == 1)
+    else if(command == "reset")
     {
         scene.Reset();
     }
-    else if(command == "escape" && words.Length == 1)
+    else if(command == "escape")
     {
         scene.Escape();
     }
-    else if(command == "click" && words.Length == 3
-        && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
-        && float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
+    else if(words.Length == 3 && words[0] == "click"
+        && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float x)
+        && float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out float y))
     {
         scene.Click(x, y);
     }
