@@ -249,6 +249,28 @@ public class PathfinderTests : IDisposable
     }
 
     [Fact]
+    public void WalkFromAStartHemmedInByBlockers()
+    {
+        // The corner start has both its neighbours blocked: the walk does not move onto either
+        foreach((int column, int row) in new[] { (0, 1), (1, 0), (3, 4), (2, 3), (4, 3) })
+        {
+            scene.Press(scene.makeBlockerButton);
+            scene.Click(column, row);
+        }
+        scene.Step();
+        Assert.Equal('M', scene.NodeCharacter(0, 0));
+        Assert.Equal('K', scene.NodeCharacter(0, 1));
+        Assert.Equal('K', scene.NodeCharacter(1, 0));
+
+        // A start with three blocked neighbours is left through the fourth
+        scene.Press(scene.setStartButton);
+        scene.Click(3f, 3f);
+        scene.Step();
+        Assert.Equal('B', scene.NodeCharacter(3, 3));
+        Assert.Equal('M', scene.NodeCharacter(3, 2));
+    }
+
+    [Fact]
     public void WalkGoesRoundBlockersAndStepsBackFromADeadEnd()
     {
         BuildDeadEndCorridor();
